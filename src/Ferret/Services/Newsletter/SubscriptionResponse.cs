@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace Ferret.Services.Newsletter
+{
+	[DataContract]
+	public class SubscriptionResponse
+	{
+		[DataMember]
+		public bool Succeeded { get; set; }
+	}
+}

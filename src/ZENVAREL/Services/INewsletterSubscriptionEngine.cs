@@ -1,0 +1,14 @@
+namespace ZENVAREL.Services;
+
+using System;
+
+/// <summary>
+/// Have the user subscribe to the newsletter
+/// </summary>
+public interface INewsletterSubscriptionEngine
+{
+    /// <summary>
+    /// strSource is optional and may be null.
+    /// </summary>
+    bool Subscribe(Subscriber s, String? strSource = null);
+}

@@ -154,7 +154,7 @@ namespace TechWriterInstaller
 
 		private string GetSettingValue( string strSetting )
 		{
-			string strKey = @"Microsoft\Office\" + m_strVersion + @"\Common\General";
+			string strKey = @"Software\Microsoft\Office\" + m_strVersion + @"\Common\General";
 			using( RegistryKey rkStartupPath = Registry.CurrentUser.OpenSubKey( strKey ) )
 			{
 				if( rkStartupPath != null )

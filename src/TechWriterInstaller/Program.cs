@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Ferret.Services.ErrorReporting;
 using ZENVAREL.ErrorHandling;
+using ZENVAREL.Persistence;
 using ZENVAREL.Services;
 
 namespace TechWriterInstaller
@@ -18,6 +19,7 @@ namespace TechWriterInstaller
 			Application.SetCompatibleTextRenderingDefault( false );
 
 			AppServices.SetId( "TWTI", false );
+			AppServices.Register<IWebDestinations>( new WebDestinations { HomePage = new Uri( "https://www.vendor.example/" ), BuyNowPage = new Uri( "https://www.vendor.example/buy/" ) } );
 
 			GlobalErrorHandler.Initialize( true );
 

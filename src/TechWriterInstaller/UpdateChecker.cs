@@ -36,7 +36,7 @@ namespace TechWriterInstaller
 
 			try
 			{
-				string strUrl = string.Format( "http://www.vendor.example/Resources/Templates/Downloads/CurrentVersion.php?Id={0}",
+				string strUrl = string.Format( System.Configuration.ConfigurationManager.AppSettings["UpdateCheckUrl"] ?? "http://www.vendor.example/Resources/Templates/Downloads/CurrentVersion.php?Id={0}",
 				                               m_strReference );
 
 				XmlTextReader reader = new XmlTextReader( strUrl );

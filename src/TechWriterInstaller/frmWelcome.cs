@@ -4,6 +4,7 @@ using ZENVAREL.Persistence;
 using ZENVAREL.Services;
 using ZENVAREL.Shell;
 using ZENVAREL.Localization.License;
+using WebBrowser = ZENVAREL.Shell.WebBrowser;
 
 namespace TechWriterInstaller
 {

@@ -10,7 +10,7 @@ namespace Ferret.Services
     /// <summary>
     /// Default host; relative paths below replace the whole path of any custom server address.
     /// </summary>
-    internal Uri ServerAddress { get; private set; } = new Uri( @"https://licensing.vendor.example/", UriKind.Absolute );
+    internal Uri ServerAddress { get; private set; } = new Uri( System.Configuration.ConfigurationManager.AppSettings["ServicesAddress"] ?? @"https://licensing.vendor.example/", UriKind.Absolute );
 
     public EndPoints( Uri uriServer = null )
     {

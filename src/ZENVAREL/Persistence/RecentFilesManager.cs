@@ -80,7 +80,7 @@ namespace ZENVAREL.Persistence
         {
             // Entry i goes to slot i, so the registry keeps the in-memory order, pinned entries
             // included.
-            using (RegistryKey key = Storage.UserAppDataRegistry(false).CreateSubKey(m_strRegistryKey) )
+            using (RegistryKey key = KnownLocations.UserAppDataRegistry(false).CreateSubKey(m_strRegistryKey) )
             {
               
               int i = 0;
@@ -110,7 +110,7 @@ namespace ZENVAREL.Persistence
         /// </summary>
         private void LoadRecentFilesList()
         {
-            using (RegistryKey keyRecent = Storage.UserAppDataRegistry(false).OpenSubKey(m_strRegistryKey) )
+            using (RegistryKey keyRecent = KnownLocations.UserAppDataRegistry(false).OpenSubKey(m_strRegistryKey) )
             {
                 if (keyRecent != null)
                 {

@@ -77,7 +77,7 @@ namespace System.Net.Http
 				// method name and the concrete type.
 				if (remoteStreamInfo == null)
 				{
-					throw Error.InvalidOperation(Resources.RemoteStreamInfoCannotBeNull, "GetRemoteStream", GetType().Name);
+					throw Error.InvalidOperation(Properties.Resources.RemoteStreamInfoCannotBeNull, "GetRemoteStream", GetType().Name);
 				}
 
 				// The file is recorded before its stream is handed out, so FileData lists it even

@@ -28,7 +28,7 @@ namespace System.Net.Http
 			// classed as file or field.
 			if (contentDisposition == null)
 			{
-				throw Error.InvalidOperation(Resources.MultipartFormDataStreamProviderNoContentDisposition, "Content-Disposition");
+				throw Error.InvalidOperation(Properties.Resources.MultipartFormDataStreamProviderNoContentDisposition, "Content-Disposition");
 			}
 
 			// An empty file name counts as a form field, not a file.

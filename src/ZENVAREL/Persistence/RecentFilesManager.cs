@@ -95,8 +95,8 @@ namespace ZENVAREL.Persistence
                 i++;
               }
 
-              // Blank the rest of the registry entries
-              while(i < m_MaxNumberOfFiles)
+              // Blank the rest of the registry entries, including a tail that a smaller limit trimmed
+              while(key.GetValue(string.Format(CultureInfo.CurrentCulture, @"{0}{1}", c_strRegistryPathEntry, i)) != null)
               {
                 string strEntryName = string.Format(CultureInfo.CurrentCulture, @"{0}{1}", c_strRegistryPathEntry, i); // MRUFile#
                 key.DeleteValue(strEntryName, false);

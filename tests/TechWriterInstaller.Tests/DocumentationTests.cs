@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using Xunit;
+using ZENVAREL.Documentation;
+using ZENVAREL.ServicesModel.Plugins;
+
+namespace TechWriterInstaller.Tests
+{
+	/// <summary>
+	/// The documentation plug-in of the test assembly
+	/// </summary>
+	[Plugin]
+	public class TestDocumentation : IDocInstaller
+	{
+		public const string Content =
+			"<doc><filters><filter type='product'>Writer</filter><filter type='product'>Reader</filter><filter type='level'>Basic</filter></filters>" +
+			"<templates><template id='product'>TechWriter</template><template id='loop'>{{loop}}</template></templates>" +
+			"<items context='main'>" +
+			"<item id='intro' label='Introduction' group='Start'><content>Welcome to {{product}}</content><url>https://docs.vendor.example/{{product}}</url></item>" +
+			"<item id='nolabel'><content>x</content></item><item label='No id'/>" +
+			"<item id='nourl' label='No link'><content>{{template|missing}} {{template:missing:fallback}} {{edition}} {{property:Name}} {{property:Length:none}} {{property:Absent:none}} {{foo:bar}}</content></item>" +
+			"<item id='loop' label='Loop'><content>{{loop}}</content></item>" +
+			"</items></doc>";
+
+		public void RegisterDocumentation( IDocProvider DocumentationProvider )
+		{
+			DocumentationProvider.AddDocumentationContent( Content );
+		}
+	}
+
+	public class DocumentationTests
+	{
+		[Fact]
+		public void CatalogHandsOutThePluginThatFillsTheDocumentation()
+		{
+			var dp = new DocProvider();
+			using( var pc = new PluginCatalog( typeof( TestDocumentation ).Assembly, typeof( string ).Assembly ) )
+			{
+				var lstInstallers = pc.SelectEnabledPlugins<IDocInstaller>().ToList();
+				Assert.IsType<TestDocumentation>( Assert.Single( lstInstallers ) );
+				Assert.Same( lstInstallers[0], pc.SelectEnabledPlugins<IDocInstaller>().Single() );
+
+				pc.RegisterDocumentation( dp, null );
+			}
+
+			Assert.Equal( "Welcome to TechWriter", dp.GetContent( "main", "intro", null ) );
+			Assert.Equal( new Uri( "https://docs.vendor.example/TechWriter" ), dp.GetUri( "main", "intro" ) );
+			Assert.Equal( string.Empty, dp.GetContent( "main", "absent", null ) );
+			Assert.Equal( new[] { "Reader", "Writer" }, dp.GetFilterValues( "product" ).OrderBy( x => x ) );
+
+			var diIntro = dp.GetItems( "main" ).First();
+			Assert.Equal( new[] { "intro", "nourl", "loop" }, dp.GetItems( "main" ).Select( x => x.Id ) );
+			Assert.Equal( "Start", diIntro.Group );
+		}
+
+		[Fact]
+		public void DiscoveryFailsOnlyInDeclaredContainers()
+		{
+			AssemblyBuilder abUndeclared = AppDomain.CurrentDomain.DefineDynamicAssembly( new AssemblyName( "Undeclared" ), AssemblyBuilderAccess.Run );
+			using( var pc = new PluginCatalog( abUndeclared ) )
+				Assert.Empty( pc.SelectEnabledPlugins<IDocInstaller>() );
+
+			AssemblyBuilder abDeclared = AppDomain.CurrentDomain.DefineDynamicAssembly( new AssemblyName( "Declared" ), AssemblyBuilderAccess.Run,
+				new[] { new CustomAttributeBuilder( typeof( PluginContainerAttribute ).GetConstructor( new[] { typeof( bool ) } ), new object[] { true } ) } );
+			Assert.Throws<PluginDiscoveryException>( () => new PluginCatalog( abDeclared ) );
+		}
+
+		[Fact]
+		public void PlaceholdersTemplatesAndHelpRules()
+		{
+			var dp = new DocProvider();
+			dp.AddTemplate( "product", "Overridden" );
+			dp.AddTemplate( "edition", "Pro" );
+			new TestDocumentation().RegisterDocumentation( dp );
+
+			Assert.Equal( "Error: no template named missing fallback Pro null 5 none foo:bar", dp.GetContent( "main", "nourl", "Tests" ) );
+			Assert.Equal( "Welcome to TechWriter", dp.GetContent( "main", "intro", null ) );
+			Assert.StartsWith( "Error: possible circulare template reference", dp.GetContent( "main", "loop", null ) );
+
+			Assert.Throws<DocProviderException>( () => dp.ShowHelp( "main", "nourl", null ) );
+			var ex = Assert.Throws<DocProviderException>( () => dp.ShowHelp( "main", "absent", null ) );
+			Assert.Equal( "main", ex.Context );
+		}
+	}
+}

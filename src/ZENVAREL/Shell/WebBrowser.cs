@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 
 namespace ZENVAREL.Shell
 {
@@ -9,7 +8,7 @@ namespace ZENVAREL.Shell
 	public static class WebBrowser
 	{
 		/// <summary>
-		/// Shows the address in the default browser (xdg-open under Mono on Linux)
+		/// Shows the address in the default browser
 		/// </summary>
 		/// <param name="uriDestination">The address to show</param>
 		/// <param name="strAnalyticsId">An optional campaign id, added to the query as utm_campaign</param>
@@ -26,7 +25,7 @@ namespace ZENVAREL.Shell
 				uriDestination = ubAddress.Uri;
 			}
 
-			Process.Start( new ProcessStartInfo( uriDestination.AbsoluteUri ) { UseShellExecute = true } )?.Dispose();
+			ShellExecute.Open( uriDestination.AbsoluteUri );
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 
 namespace ZENVAREL.Shell
 {
@@ -9,7 +8,7 @@ namespace ZENVAREL.Shell
 	public static class WindowsExplorer
 	{
 		/// <summary>
-		/// Shows the folder in the file manager (xdg-open under Mono on Linux)
+		/// Shows the folder in the file manager
 		/// </summary>
 		/// <param name="strFolder">The folder to show</param>
 		public static void ExploreFolder( string strFolder )
@@ -17,7 +16,7 @@ namespace ZENVAREL.Shell
 			if( string.IsNullOrEmpty( strFolder ) )
 				throw new ArgumentNullException( nameof( strFolder ) );
 
-			Process.Start( new ProcessStartInfo( strFolder ) { UseShellExecute = true } )?.Dispose();
+			ShellExecute.Open( strFolder );
 		}
 	}
 }

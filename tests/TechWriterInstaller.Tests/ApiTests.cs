@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Mail;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Ferret.Services;
 using Ferret.Services.ErrorReporting;
 using Ferret.Services.Extension;
@@ -35,13 +36,13 @@ namespace TechWriterInstaller.Tests
 		}
 
 		[Fact]
-		public void TrialExtensionsAreRefused()
+		public async Task TrialExtensionsAreRefused()
 		{
 			using( var si = new StandIn() )
 			{
 				var erSync = Api.ExtendTrial( new ExtensionRequest( "TWTI", 1, Installed, Jane, "More time", Installed, Installed.AddDays( 30 ) ), si.EndPoints );
-				var erAsync = Api.RequestTrialExtensionAsync( new ExtensionRequestEx( "TWTI", 1, Installed, Jane, "More time", Installed, Installed.AddDays( 30 ), true ),
-				                                              CancellationToken.None, si.EndPoints ).Result;
+				var erAsync = await Api.RequestTrialExtensionAsync( new ExtensionRequestEx( "TWTI", 1, Installed, Jane, "More time", Installed, Installed.AddDays( 30 ), true ),
+				                                              CancellationToken.None, si.EndPoints );
 
 				foreach( var er in new[] { erSync, erAsync } )
 				{
@@ -54,7 +55,7 @@ namespace TechWriterInstaller.Tests
 		}
 
 		[Fact]
-		public void ACancelledTrialExtensionGivesCancelled()
+		public async Task ACancelledTrialExtensionGivesCancelled()
 		{
 			// A server that accepts the connection and never answers
 			var tlSilent = new TcpListener( IPAddress.Loopback, 0 );
@@ -63,8 +64,8 @@ namespace TechWriterInstaller.Tests
 			{
 				using( var cts = new CancellationTokenSource( 500 ) )
 				{
-					var er = Api.RequestTrialExtensionAsync( new ExtensionRequestEx( "TWTI", 1, Installed, Jane, null, Installed, Installed, false ), cts.Token,
-					                                         new EndPoints( new Uri( "http://127.0.0.1:" + ( (IPEndPoint)tlSilent.LocalEndpoint ).Port + "/" ) ) ).Result;
+					var er = await Api.RequestTrialExtensionAsync( new ExtensionRequestEx( "TWTI", 1, Installed, Jane, null, Installed, Installed, false ), cts.Token,
+					                                         new EndPoints( new Uri( "http://127.0.0.1:" + ( (IPEndPoint)tlSilent.LocalEndpoint ).Port + "/" ) ) );
 					Assert.Equal( ExtensionResponse.ResponseResult.Cancelled, er.Result );
 				}
 			}
@@ -75,10 +76,10 @@ namespace TechWriterInstaller.Tests
 		}
 
 		[Fact]
-		public void AnUnreachableServerGivesError()
+		public async Task AnUnreachableServerGivesError()
 		{
-			var er = Api.RequestTrialExtensionAsync( new ExtensionRequestEx( "TWTI", 1, Installed, Jane, null, Installed, Installed, false ), CancellationToken.None,
-			                                         new EndPoints( new Uri( "http://127.0.0.1:" + StandIn.FreePort() + "/" ) ) ).Result;
+			var er = await Api.RequestTrialExtensionAsync( new ExtensionRequestEx( "TWTI", 1, Installed, Jane, null, Installed, Installed, false ), CancellationToken.None,
+			                                         new EndPoints( new Uri( "http://127.0.0.1:" + StandIn.FreePort() + "/" ) ) );
 			Assert.Equal( ExtensionResponse.ResponseResult.Error, er.Result );
 		}
 
@@ -97,7 +98,7 @@ namespace TechWriterInstaller.Tests
 		}
 
 		[Fact]
-		public void ErrorReportsArriveInAllForms()
+		public async Task ErrorReportsArriveInAllForms()
 		{
 			using( var si = new StandIn( "3.1.0.0" ) )
 			{
@@ -115,7 +116,7 @@ namespace TechWriterInstaller.Tests
 				}
 
 				using( var wc = new WebClient() )
-					Assert.Equal( "3.1.0.0", Api.ReportErrorAsync( wc, new ErrorReportRequest2( "TWTI", 1, Installed, "Fourth", null ), si.EndPoints ).Result.LatestVersion );
+					Assert.Equal( "3.1.0.0", ( await Api.ReportErrorAsync( wc, new ErrorReportRequest2( "TWTI", 1, Installed, "Fourth", null ), si.EndPoints ) ).LatestVersion );
 
 				Assert.Equal( new[] { "First", "Second", "Third", "Fourth" }, si.Host.ErrorReports.Select( x => x.ErrorMessage ) );
 				Assert.Equal( new byte[] { 1, 2, 3 }, si.Host.ErrorReports[0].Files.Single().Content );

@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Threading.Tasks;
 using Xunit;
 using MultipartExtensions = WebApiClient::System.Net.Http.HttpContentMultipartExtensions;
 
@@ -32,9 +33,9 @@ namespace TechWriterInstaller.Tests
 		}
 
 		[Fact]
-		public void FilesGoToTheRemoteStreamAndFieldsToFormData()
+		public async Task FilesGoToTheRemoteStreamAndFieldsToFormData()
 		{
-			var provider = MultipartExtensions.ReadAsMultipartAsync( Form(), new MemoryProvider() ).Result;
+			var provider = await MultipartExtensions.ReadAsMultipartAsync( Form(), new MemoryProvider() );
 
 			Assert.Equal( new byte[] { 1, 2, 3 }, provider.Stored.ToArray() );
 			Assert.Equal( "memory://stored", Assert.Single( provider.FileData ).Location );
@@ -44,12 +45,12 @@ namespace TechWriterInstaller.Tests
 		}
 
 		[Fact]
-		public void APartWithoutContentDispositionOrANullRemoteStreamFails()
+		public async Task APartWithoutContentDispositionOrANullRemoteStreamFails()
 		{
 			var mcNoDisposition = new MultipartContent( "form-data" ) { new StringContent( "x" ) };
-			Assert.Contains( "Content-Disposition", ProviderError( mcNoDisposition, new MemoryProvider() ).Message );
+			Assert.Contains( "Content-Disposition", ( await ProviderError( mcNoDisposition, new MemoryProvider() ) ).Message );
 
-			var exNull = ProviderError( Form(), new MemoryProvider { ReturnNull = true } );
+			var exNull = await ProviderError( Form(), new MemoryProvider { ReturnNull = true } );
 			Assert.Contains( "GetRemoteStream", exNull.Message );
 			Assert.Contains( nameof( MemoryProvider ), exNull.Message );
 		}
@@ -57,10 +58,10 @@ namespace TechWriterInstaller.Tests
 		/// <summary>
 		/// The provider's own exception, under the package's wrappers
 		/// </summary>
-		private static InvalidOperationException ProviderError( HttpContent Content, MemoryProvider Provider )
+		private static async Task<InvalidOperationException> ProviderError( HttpContent Content, MemoryProvider Provider )
 		{
-			var ex = Assert.Throws<AggregateException>( () => MultipartExtensions.ReadAsMultipartAsync( Content, Provider ).Result );
-			return Assert.IsType<InvalidOperationException>( ex.GetBaseException().GetBaseException() );
+			var ex = await Assert.ThrowsAsync<IOException>( () => MultipartExtensions.ReadAsMultipartAsync( Content, Provider ) );
+			return Assert.IsType<InvalidOperationException>( ex.GetBaseException() );
 		}
 	}
 }

@@ -19,7 +19,6 @@ namespace VendorServices
 	public class ServicesHost : IDisposable
 	{
 		private readonly HttpListener m_Listener = new HttpListener();
-		private readonly Thread m_Worker;
 		private readonly string m_strLatestVersion;
 		private int m_nReports;
 
@@ -29,8 +28,7 @@ namespace VendorServices
 			ReportFolder = Directory.CreateDirectory( strReportFolder ).FullName;
 			m_Listener.Prefixes.Add( strPrefix );
 			m_Listener.Start();
-			m_Worker = new Thread( Serve ) { IsBackground = true };
-			m_Worker.Start();
+			new Thread( Serve ) { IsBackground = true }.Start();
 		}
 
 		/// <summary>
@@ -68,9 +66,9 @@ namespace VendorServices
 
 				try
 				{
-					byte[] abyAnswer = Answer( ctx.Request, out string strContentType );
+					byte[] abyAnswer = Answer( ctx.Request );
 					ctx.Response.StatusCode = abyAnswer == null ? 404 : 200;
-					ctx.Response.ContentType = strContentType;
+					ctx.Response.ContentType = "application/xml";
 					if( abyAnswer != null )
 						ctx.Response.OutputStream.Write( abyAnswer, 0, abyAnswer.Length );
 				}
@@ -83,9 +81,8 @@ namespace VendorServices
 			}
 		}
 
-		private byte[] Answer( HttpListenerRequest Request, out string strContentType )
+		private byte[] Answer( HttpListenerRequest Request )
 		{
-			strContentType = "application/xml";
 			switch( Request.Url.AbsolutePath )
 			{
 				case "/api/Newsletter/Subscribe/":

@@ -1,9 +1,14 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Threading;
 using Xunit;
 using ZENVAREL.Documentation;
+using ZENVAREL.Persistence;
+using ZENVAREL.Services;
 using ZENVAREL.ServicesModel.Plugins;
 
 namespace TechWriterInstaller.Tests
@@ -82,6 +87,27 @@ namespace TechWriterInstaller.Tests
 			Assert.Throws<DocProviderException>( () => dp.ShowHelp( "main", "nourl", null ) );
 			var ex = Assert.Throws<DocProviderException>( () => dp.ShowHelp( "main", "absent", null ) );
 			Assert.Equal( "main", ex.Context );
+
+			// A relative link opens under the documentation base page, through a recording xdg-open
+			dp.AddDocumentationContent( "<doc><items context='help'><item id='save' label='Save'><url>help/save.html</url></item></items></doc>" );
+			string strFolder = Directory.CreateDirectory( Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString() ) ).FullName;
+			string strOpened = Path.Combine( strFolder, "opened" ), strPath = Environment.GetEnvironmentVariable( "PATH" );
+			File.WriteAllText( Path.Combine( strFolder, "xdg-open" ), "#!/bin/sh\necho \"$1\" > \"" + strOpened + "\"\n" );
+			Process.Start( "chmod", "+x \"" + Path.Combine( strFolder, "xdg-open" ) + "\"" ).WaitForExit();
+			AppServices.Register<IWebDestinations>( new WebDestinations { DocumentationBasePage = new Uri( "https://docs.example.com/guide/" ) } );
+			try
+			{
+				Environment.SetEnvironmentVariable( "PATH", strFolder + Path.PathSeparator + strPath );
+				dp.ShowHelp( "help", "save", "Tests" );
+				for( int i = 0; i < 100 && !( File.Exists( strOpened ) && File.ReadAllText( strOpened ).EndsWith( "\n" ) ); i++ )
+					Thread.Sleep( 50 );
+				Assert.Equal( "https://docs.example.com/guide/help/save.html?utm_campaign=Tests", File.ReadAllText( strOpened ).Trim() );
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable( "PATH", strPath );
+				AppServices.Remove<IWebDestinations>();
+			}
 		}
 	}
 }

@@ -120,6 +120,8 @@ namespace TechWriterInstaller.Tests
 
 			Assert.True( ncs.IsValidName( "Name_1" ) );
 			Assert.False( ncs.IsValidName( "123" ) );
+			Assert.False( ncs.IsValidName( "my name!" ) );
+			Assert.False( ncs.IsValidName( "1abc" ) );
 			ncs.ValidateName( "Name_1" );
 			Assert.Throws<ArgumentOutOfRangeException>( () => ncs.ValidateName( "_" ) );
 			Assert.False( new NameCreationService( "^[0-9]+$" ).IsValidName( "Name" ) );

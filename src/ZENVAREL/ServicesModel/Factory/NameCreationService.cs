@@ -20,7 +20,7 @@ namespace ZENVAREL.ServicesModel.Factory
 		/// Constructor
 		/// </summary>
 		public NameCreationService() 
-			: this(@"[a-zA-Z][a-zA-Z0-9_]*")
+			: this(@"^[a-zA-Z][a-zA-Z0-9_]*$")
 		{
 		}
 

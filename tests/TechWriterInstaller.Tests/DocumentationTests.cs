@@ -91,9 +91,9 @@ namespace TechWriterInstaller.Tests
 			// A relative link opens under the documentation base page, through a recording xdg-open
 			dp.AddDocumentationContent( "<doc><items context='help'><item id='save' label='Save'><url>help/save.html</url></item></items></doc>" );
 			string strFolder = Directory.CreateDirectory( Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString() ) ).FullName;
-			string strOpened = Path.Combine( strFolder, "opened" ), strPath = Environment.GetEnvironmentVariable( "PATH" );
-			File.WriteAllText( Path.Combine( strFolder, "xdg-open" ), "#!/bin/sh\necho \"$1\" > \"" + strOpened + "\"\n" );
-			Process.Start( "chmod", "+x \"" + Path.Combine( strFolder, "xdg-open" ) + "\"" ).WaitForExit();
+			string strOpener = Path.Combine( strFolder, "xdg-open" ), strOpened = Path.Combine( strFolder, "opened" ), strPath = Environment.GetEnvironmentVariable( "PATH" );
+			File.WriteAllText( strOpener, "#!/bin/sh\necho \"$1\" > \"" + strOpened + "\"\n" );
+			Process.Start( "chmod", "+x \"" + strOpener + "\"" ).WaitForExit();
 			AppServices.Register<IWebDestinations>( new WebDestinations { DocumentationBasePage = new Uri( "https://docs.example.com/guide/" ) } );
 			try
 			{

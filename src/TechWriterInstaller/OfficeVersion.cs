@@ -88,8 +88,9 @@ namespace TechWriterInstaller
 		{
 			bool bLocationSet = false;
 
+			using( RegistryKey rkWord = OpenWordRegistryKey() )
 			using( RegistryKey rkTrustedLocations =
-				OpenWordRegistryKey()?.OpenSubKey( @"Security\Trusted Locations", true ) )
+				rkWord?.OpenSubKey( @"Security\Trusted Locations", true ) )
 			{
 				if( rkTrustedLocations != null )
 				{
@@ -137,7 +138,8 @@ namespace TechWriterInstaller
 
 		public void SetupPersonalTemplateFolderPath()
 		{
-			using( RegistryKey rkOptions = OpenWordRegistryKey()?.OpenSubKey( "Options", true ) )
+			using( RegistryKey rkWord = OpenWordRegistryKey() )
+			using( RegistryKey rkOptions = rkWord?.OpenSubKey( "Options", true ) )
 			{
 				if( ( rkOptions != null ) &&
 				    string.IsNullOrEmpty( rkOptions.GetValue( "PersonalTemplates", null ) as string ) )

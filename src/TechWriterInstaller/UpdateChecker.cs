@@ -36,14 +36,15 @@ namespace TechWriterInstaller
 
 			try
 			{
-				string strUrl = string.Format( System.Configuration.ConfigurationManager.AppSettings["UpdateCheckUrl"] ?? "http://www.vendor.example/Resources/Templates/Downloads/CurrentVersion.php?Id={0}",
+				string strUrl = string.Format( System.Configuration.ConfigurationManager.AppSettings["UpdateCheckUrl"] ?? "https://www.vendor.example/Resources/Templates/Downloads/CurrentVersion.php?Id={0}",
 				                               m_strReference );
 
-				XmlTextReader reader = new XmlTextReader( strUrl );
-				reader.DtdProcessing = DtdProcessing.Prohibit;
 				XmlDocument updateManifest = new XmlDocument();
-
-				updateManifest.Load( reader );
+				using( XmlTextReader reader = new XmlTextReader( strUrl ) )
+				{
+					reader.DtdProcessing = DtdProcessing.Prohibit;
+					updateManifest.Load( reader );
+				}
 				XmlNode xnVersion = updateManifest.SelectSingleNode( "/template-manifest/installer/version/text()" );
 				Version verLatest = xnVersion == null ? null : new Version( xnVersion.Value );
 

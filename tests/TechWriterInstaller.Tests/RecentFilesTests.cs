@@ -77,6 +77,11 @@ namespace TechWriterInstaller.Tests
 			Assert.Equal( new[] { "*b", "d", "c" }, Order( rfmNext ) );
 			rfmNext.RemoveFilePath( "D" );
 			Assert.Equal( new[] { "*b", "c" }, Order( Manager() ) );
+
+			rfmNext.MaxMRULength = 2;
+			rfmNext.PinFilePath( true, "c" );
+			rfmNext.AddFilePath( "e" );
+			Assert.Equal( new[] { "*b", "*c" }, Order( rfmNext ) );
 		}
 
 		[Fact]

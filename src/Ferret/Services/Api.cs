@@ -152,10 +152,10 @@ namespace Ferret.Services
       {
         try
         {
-          // The registration is never disposed, so a token that is cancelled later calls
-          // CancelAsync on a disposed client.
-          ctStop.Register( wcSender.CancelAsync );
-          return await CallWebServiceAsync<TResponse, TRequest>( wcSender, uriEndPoint, DataToSend );
+          // The registration ends with the request, so a token that is cancelled later no longer
+          // reaches this client.
+          using ( ctStop.Register( wcSender.CancelAsync ) )
+            return await CallWebServiceAsync<TResponse, TRequest>( wcSender, uriEndPoint, DataToSend );
         }
         catch ( WebException e ) when ( e.Status == WebExceptionStatus.RequestCanceled )
         {
@@ -170,6 +170,8 @@ namespace Ferret.Services
           throw webEx;
         }
         catch ( TaskCanceledException ) { throw new OperationCanceledException(); }
+        // A cancelled upload reaches the continuation's x.Result as an aggregate of TaskCanceledException.
+        catch ( AggregateException a ) when ( a.InnerException is TaskCanceledException ) { throw new OperationCanceledException(); }
       }
     }
 

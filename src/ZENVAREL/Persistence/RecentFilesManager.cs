@@ -460,10 +460,10 @@ namespace ZENVAREL.Persistence
             // Find the insertion point for this file
             int nInsertionPoint = m_RecentFiles.FindIndex(x => !x.Pinned);
             // No unpinned entry means all entries are pinned or the list is empty; the new file
-            // then goes to index 0, ahead of the pinned ones.
+            // then goes to the end, below the pinned ones.
             if (nInsertionPoint < 0)
             {
-                nInsertionPoint = 0;
+                nInsertionPoint = m_RecentFiles.Count;
             }
 
             RecentFile NewFile = new RecentFile(strFilename);

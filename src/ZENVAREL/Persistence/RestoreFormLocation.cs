@@ -100,13 +100,14 @@ namespace ZENVAREL.Persistence
                 if (m_ParentForm != null)
                 {
                     // Values are saved after the form closes. A form closed while maximized or
-                    // minimized saves its bounds at that moment together with its state.
+                    // minimized saves its normal bounds together with its state.
+                    Rectangle rcBounds = (m_ParentForm.WindowState == FormWindowState.Normal) ? m_ParentForm.Bounds : m_ParentForm.RestoreBounds;
                     using (RegistryKey key = KnownLocations.UserAppDataRegistry(false).CreateSubKey(@"FormPositions\" + Name) )
                     {
-                        key.SetValue(@"left", m_ParentForm.Left, RegistryValueKind.DWord);
-                        key.SetValue(@"top", m_ParentForm.Top, RegistryValueKind.DWord);
-                        key.SetValue(@"width", m_ParentForm.Width, RegistryValueKind.DWord);
-                        key.SetValue(@"height", m_ParentForm.Height, RegistryValueKind.DWord);
+                        key.SetValue(@"left", rcBounds.Left, RegistryValueKind.DWord);
+                        key.SetValue(@"top", rcBounds.Top, RegistryValueKind.DWord);
+                        key.SetValue(@"width", rcBounds.Width, RegistryValueKind.DWord);
+                        key.SetValue(@"height", rcBounds.Height, RegistryValueKind.DWord);
                         // The enum is stored as a number so it can be cast back to FormWindowState
                         // on load.
                         key.SetValue(@"state", m_ParentForm.WindowState, RegistryValueKind.DWord);

@@ -7,13 +7,10 @@ namespace ZENVAREL.Documentation
 		public string Context { get; }
 		public string Id { get; }
 
-		/// <summary>
-		/// The first argument is stored as Context even though its parameter is named strContent.
-		/// </summary>
-		public DocProviderException( string strContent, string strId )
-		  : base( $@"No help found for {strContent}/{strId}" )
+		public DocProviderException( string strContext, string strId )
+		  : base( $@"No help found for {strContext}/{strId}" )
 		{
-			Context = strContent;
+			Context = strContext;
 			Id = strId;
 		}
 	}

@@ -46,7 +46,7 @@ namespace ZENVAREL.Documentation
 		/// <summary>
 		/// Lazy match so "{{a}} x {{b}}" yields two placeholders instead of one spanning both.
 		/// </summary>
-		readonly Regex c_reParameters = new Regex( @"\{\{(.*?)\}\}", RegexOptions.None );
+		readonly Regex m_reParameters = new Regex( @"\{\{(.*?)\}\}", RegexOptions.None );
 
 		public void AddDocumentationContent( string strXmlContent )
 		{
@@ -162,7 +162,7 @@ namespace ZENVAREL.Documentation
 		private string ReplaceParameters( string strContent, object oItem, int nDepth = 0 )
 		{
 			bool bAnyReplacements = false;
-			var strResult = c_reParameters.Replace( strContent, mParameter =>
+			var strResult = m_reParameters.Replace( strContent, mParameter =>
 			{
 				var strParam = mParameter.Groups[1].ToString();
 				// "template|x" and "template:x" split the same way; a third part is the fallback,

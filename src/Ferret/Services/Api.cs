@@ -184,13 +184,13 @@ namespace Ferret.Services
 
     private static byte[] PrepareData<TRequest>( TRequest DataToSend )
     {
-      using ( var mpsm = new MemoryStream() )
-      using ( XmlWriter xmlWriter = XmlWriter.Create( mpsm ) )
+      using ( var msData = new MemoryStream() )
+      using ( XmlWriter xmlWriter = XmlWriter.Create( msData ) )
       {
         new DataContractSerializer( typeof( TRequest ) ).WriteObject( xmlWriter, DataToSend );
         // Flush before ToArray, otherwise buffered XML would be missing from the body.
         xmlWriter.Flush();
-        return mpsm.ToArray();
+        return msData.ToArray();
       }
     }
 
@@ -203,11 +203,11 @@ namespace Ferret.Services
     private static TResponse ExtractResponse<TResponse>( byte[] abyResponse )
       where TResponse : class
     {
-      using ( var mpsm = new MemoryStream( abyResponse, false ) )
+      using ( var msData = new MemoryStream( abyResponse, false ) )
       {
         // Throws on XML that does not match the contract; a null result is turned into
         // InvalidDataException.
-        var drAnswer = new DataContractSerializer( typeof( TResponse ) ).ReadObject( mpsm ) as TResponse;
+        var drAnswer = new DataContractSerializer( typeof( TResponse ) ).ReadObject( msData ) as TResponse;
         if ( drAnswer == null ) throw new InvalidDataException( $@"Invalid data was received from the server. Please contact customer support." );
         return drAnswer;
       }

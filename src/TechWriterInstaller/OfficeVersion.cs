@@ -175,9 +175,9 @@ namespace TechWriterInstaller
 		/// <returns>The friendly Office version name.</returns>
 		public override string ToString()
 		{
-			if( m_dVersion == 12.0 )     // 12.0
+			if( m_dVersion == 12.0 )
 				return "Office 2007";
-			else if( m_dVersion == 14.0 )     // 14.0
+			else if( m_dVersion == 14.0 )
 				return "Office 2010";
 			return m_strVersion;
 		}

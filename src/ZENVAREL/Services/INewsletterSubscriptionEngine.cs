@@ -1,7 +1,5 @@
 namespace ZENVAREL.Services;
 
-using System;
-
 /// <summary>
 /// Have the user subscribe to the newsletter
 /// </summary>
@@ -10,5 +8,5 @@ public interface INewsletterSubscriptionEngine
     /// <summary>
     /// strSource is optional and may be null.
     /// </summary>
-    bool Subscribe(Subscriber s, String? strSource = null);
+    bool Subscribe(Subscriber s, string? strSource = null);
 }

@@ -9,5 +9,5 @@ public interface IApplicationUpdate
     /// <summary>
     /// Returns a Boolean so the caller can tell whether the application agreed to exit.
     /// </summary>
-    Boolean ExitApplication();
+    bool ExitApplication();
 }

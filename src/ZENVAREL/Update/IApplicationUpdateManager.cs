@@ -33,7 +33,7 @@ public interface IApplicationUpdateManager : IComponent, IDisposable
     /// Every parameter has a default, so a plain call runs an automatic check with no licence
     /// information and log level 0.
     /// </summary>
-    Task BeginCheck(IUpdateLicenseInfo UpdateLicense = null, Boolean bAutomatic = true, Int32 nLogLevel = 0);
+    Task BeginCheck(IUpdateLicenseInfo UpdateLicense = null, bool bAutomatic = true, int nLogLevel = 0);
 
     /// <summary>
     /// Returns a Task, so the download runs asynchronously; CancelDownload stops it.
@@ -44,14 +44,14 @@ public interface IApplicationUpdateManager : IComponent, IDisposable
 
     void RemoveUpdate();
 
-    void StartUpdate(Boolean bManual);
+    void StartUpdate(bool bManual);
 
     /// <summary>
     /// UpdateState is typed by UpdateData.EState, the state type nested in UpdateData.
     /// </summary>
     UpdateData UpdateSnapshot { get; }
     UpdateData.EState UpdateState { get; }
-    String Scope { get; set; }
+    string Scope { get; set; }
 
     Logger Log { get; }
 }

@@ -8,5 +8,5 @@ public interface IUpdateApplier
     /// Receives the downloaded file path with its version so the applier can act on that specific
     /// download.
     /// </summary>
-    void ApplyUpdate(String strDownloadPath, Version DownloadedVersion);
+    void ApplyUpdate(string strDownloadPath, Version DownloadedVersion);
 }

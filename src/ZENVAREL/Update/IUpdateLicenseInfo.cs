@@ -8,7 +8,7 @@ public interface IUpdateLicenseInfo
     /// <summary>
     /// Both members are nullable, so there may be no licence id and no expiry date.
     /// </summary>
-    String? LicenseId { get; }
+    string? LicenseId { get; }
 
     DateTimeOffset? ExpiryDate { get; }
 }

@@ -1,5 +1,3 @@
-using System;
-
 namespace ZENVAREL.ServicesModel.Plugins;
 
 public interface IFeatureManager
@@ -7,5 +5,5 @@ public interface IFeatureManager
     /// <summary>
     /// Features are looked up by name.
     /// </summary>
-    Boolean Available(String strFeature);
+    bool Available(string strFeature);
 }
